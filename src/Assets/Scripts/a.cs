@@ -1,0 +1,24 @@
+using System;
+using Boo;
+using Boo.Lang;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.Audio;
+
+[Serializable]
+public class a : MonoBehaviour
+{
+    public virtual void Start()
+    {
+        Destroy(gameObject, 5);
+    }
+
+    public virtual void Update()
+    {
+    }
+
+    public virtual void Main()
+    {
+    }
+
+}
