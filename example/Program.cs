@@ -81,8 +81,9 @@ for (int frame = 1; frame <= 40; frame++)
     }
     if (frame == 6)
     {
-        Show("wreak", $"bomb dropped at {GameObject.Find("bomb(Clone)").transform.position}");
-        GameObject.Find("bomb(Clone)").SendMessage("OnTriggerEnter", groundCollider);
+        GameObject dropped = GameObject.Find("bomb(Clone)");
+        Show("wreak", $"bomb dropped at {dropped.transform.position}");
+        dropped.SendMessage("OnTriggerEnter", groundCollider);
     }
     if (frame == 7)
     {

@@ -269,7 +269,7 @@ namespace UnityEngine
                     r.script.StartCoroutine(r.routine);
                 }
             }
-            foreach (Rigidbody body in scene.Where(g => g.activeSelf).SelectMany(g => g.components.OfType<Rigidbody>()))
+            foreach (Rigidbody body in Active().SelectMany(g => g.components.OfType<Rigidbody>()))
             {
                 body.transform.position += body.velocity * deltaTime;
             }
@@ -293,6 +293,8 @@ namespace UnityEngine
             Time.time = 0;
         }
 
-        static MonoBehaviour[] Scripts() => scene.Where(g => g.activeSelf).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray();
+        static IEnumerable<GameObject> Active() => scene.Where(g => g.activeSelf);
+
+        static MonoBehaviour[] Scripts() => Active().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray();
     }
 }
