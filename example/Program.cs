@@ -15,7 +15,7 @@ ship.AddComponent<BULLET>().projectile = Prefab("bullet").AddComponent<Rigidbody
 GameObject bomb = Prefab("bomb");
 bomb.AddComponent<Collider>();
 GameObject particle = Prefab("particle");
-particle.AddComponent<a>();
+particle.AddComponent<AutoDestroy>();
 bomb.AddComponent<HitGround>().particle = particle;
 wreak bomber = ship.AddComponent<wreak>();
 bomber.rocketPrefab = bomb.transform;
@@ -114,7 +114,7 @@ Show("k_lookat", $"turret faces {turret.transform.forward}");
 Show("distance", $"dis {measure.dis}");
 Show("DELAY", $"animator state: {animator.state}");
 Show("Laser", $"beam z scale {beam.transform.localScale.z}, audio playing: {beamAudio.isPlaying}");
-Show("a", $"particle gone: {GameObject.Find("particle(Clone)") == null}");
+Show("AutoDestroy", $"particle gone: {GameObject.Find("particle(Clone)") == null}");
 
 static void Show(string job, string result) => Console.WriteLine($"[{Time.time:F1} s] {job}: {result}");
 

@@ -173,7 +173,7 @@ public class JobTests
     public void ParticleIsDestroyedFiveSecondsAfterStart()
     {
         GameObject spark = new GameObject("spark");
-        spark.AddComponent<a>();
+        spark.AddComponent<AutoDestroy>();
         Run(5);
         Assert.Contains(spark, PlayerLoop.scene);
         Run(0.25f);

@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.Audio;
 
 [Serializable]
-public class a : MonoBehaviour
+public class AutoDestroy : MonoBehaviour
 {
     public virtual void Start()
     {
