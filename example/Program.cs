@@ -102,8 +102,8 @@ for (int frame = 1; frame <= 40; frame++)
     }
     PlayerLoop.Run(0.5f);
 }
-Rigidbody bullet = (Rigidbody)GameObject.Find("bullet(Clone)").transform.GetComponent(typeof(Rigidbody));
-Rigidbody rocket = (Rigidbody)GameObject.Find("rocket(Clone)").transform.GetComponent(typeof(Rigidbody));
+Rigidbody bullet = GameObject.Find("bullet(Clone)").transform.GetComponent<Rigidbody>();
+Rigidbody rocket = GameObject.Find("rocket(Clone)").transform.GetComponent<Rigidbody>();
 Show("flight", $"ship at {ship.transform.position}");
 Show("MATCH", $"path at {path.transform.localPosition}, rotation z {path.transform.localRotation.z}");
 Show("BULLET", $"bullet at {bullet.transform.position}, velocity {bullet.velocity}");

@@ -121,9 +121,9 @@ namespace UnityEngine
 
         public override string ToString() => $"{name} ({GetType().FullName})";
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject from = original as GameObject ?? ((Component)original).gameObject;
+            GameObject from = original as GameObject ?? (original as Component).gameObject;
             GameObject clone = new GameObject(from.name + "(Clone)") { tag = from.tag };
             clone.components.Clear();
             foreach (Component c in from.components)
@@ -135,7 +135,7 @@ namespace UnityEngine
             clone.transform.position = position;
             clone.transform.rotation = rotation;
             int i = from.components.IndexOf(original as Component);
-            return i < 0 ? clone : clone.components[i];
+            return (T)(i < 0 ? (Object)clone : clone.components[i]);
         }
 
         public static void Destroy(Object obj, float t = 0) => PlayerLoop.destroys.Add(((GameObject)obj, Time.time + t));
@@ -180,7 +180,7 @@ namespace UnityEngine
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public Transform transform => gameObject.transform;
         public string tag => gameObject.tag;
-        public virtual Component GetComponent(Type type) => gameObject.components.Find(type.IsInstanceOfType);
+        public virtual T GetComponent<T>() where T : Component => (T)gameObject.components.Find(c => c is T);
     }
 
     public class Transform : Component

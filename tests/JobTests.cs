@@ -42,7 +42,7 @@ public class JobTests
         return transform;
     }
 
-    static Rigidbody Clone(string name) => (Rigidbody)GameObject.Find(name + "(Clone)")?.transform.GetComponent(typeof(Rigidbody));
+    static Rigidbody Clone(string name) => GameObject.Find(name + "(Clone)")?.transform.GetComponent<Rigidbody>();
 
     [Fact]
     public void BulletFiresAlongTheGunOnFire1()

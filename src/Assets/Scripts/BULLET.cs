@@ -14,8 +14,7 @@ public class BULLET : MonoBehaviour
     {
         if (Input.GetButtonDown("Fire1"))
         {
-            Rigidbody clone = null;
-            clone = (Rigidbody)Instantiate(projectile, transform.position, transform.rotation);
+            Rigidbody clone = Instantiate(projectile, transform.position, transform.rotation);
             clone.velocity = transform.TransformDirection(Vector3.forward * 1);
         }
     }

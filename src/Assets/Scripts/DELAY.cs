@@ -13,7 +13,7 @@ public class DELAY : MonoBehaviour
 
     public virtual IEnumerator Start()
     {
-        Animator animator = (Animator)GetComponent(typeof(Animator));
+        Animator animator = GetComponent<Animator>();
         yield return new WaitForSeconds(startDelay);
         animator.Play("ENEMY_ANIMATION_LAZER");
     }

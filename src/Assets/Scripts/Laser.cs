@@ -45,7 +45,7 @@ public class Laser : MonoBehaviour
             transform.localScale = scale;
             if (bossbeamaudio == false)
             {
-                AudioSource beamAudio = (AudioSource)GetComponent(typeof(AudioSource));
+                AudioSource beamAudio = GetComponent<AudioSource>();
                 beamAudio.Play();
                 bossbeamaudio = true;
             }

@@ -17,9 +17,7 @@ public class auto_laser_fire_k : MonoBehaviour
         {
             Debug.Log("Hello", gameObject);
 
-            Rigidbody rocketInstance = null;
-
-            rocketInstance = (Rigidbody)Instantiate(rocketPrefab, barrelEnd.position, barrelEnd.rotation);
+            Rigidbody rocketInstance = Instantiate(rocketPrefab, barrelEnd.position, barrelEnd.rotation);
             rocketInstance.AddForce(barrelEnd.forward * 50);
         }
     }

@@ -15,8 +15,7 @@ public class wreak : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Space))
         {
-            Transform rocketInstance = null;
-            rocketInstance = (Transform)Instantiate(rocketPrefab, barrelEnd.position, barrelEnd.rotation);
+            Instantiate(rocketPrefab, barrelEnd.position, barrelEnd.rotation);
         }
     }
 
