@@ -54,7 +54,7 @@ public class EnemyRandLookAt : MonoBehaviour
     public virtual IEnumerator RandomLookAt()
     {
         readyNow = false;
-        randCube = cubes[(int)UnityEngine.Random.Range(0,9)];
+        randCube = cubes[UnityEngine.Random.Range(0, cubes.Length)];
         yield return new WaitForSeconds(seconds);
         readyNow = true;
     }

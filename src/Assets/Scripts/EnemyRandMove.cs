@@ -64,7 +64,7 @@ public class EnemyRandMove : MonoBehaviour
     public virtual IEnumerator RandomMoveTo()
     {
         readyNow = false;
-        randomCubePos = cubes[(int)UnityEngine.Random.Range(0, 9)].position;
+        randomCubePos = cubes[UnityEngine.Random.Range(0, cubes.Length)].position;
         yield return new WaitForSeconds(secsToMove);
         readyNow = true;
     }
