@@ -23,24 +23,10 @@ public class MATCH : MonoBehaviour
         SHIPX = SHIP.localPosition.x;
         SHIPY = SHIP.localPosition.y;
         SHIPZ = SHIP.localPosition.z;
-        {
-            float pathX = SHIPX * 1.5f;
-            Vector3 pathPosition = PATHMOVE.localPosition;
-            pathPosition.x = pathX;
-            PATHMOVE.localPosition = pathPosition;
-            float pathY = SHIPY * 1.5f;
-            pathPosition = PATHMOVE.localPosition;
-            pathPosition.y = pathY;
-            PATHMOVE.localPosition = pathPosition;
-            float pathZ = SHIPZ * 2;
-            pathPosition = PATHMOVE.localPosition;
-            pathPosition.z = pathZ;
-            PATHMOVE.localPosition = pathPosition;
-            float rotationZ = SHIPX * -0.02f;
-            Quaternion pathRotation = PATHMOVE.localRotation;
-            pathRotation.z = rotationZ;
-            PATHMOVE.localRotation = pathRotation;
-        }
+        PATHMOVE.localPosition = new Vector3(SHIPX * 1.5f, SHIPY * 1.5f, SHIPZ * 2);
+        Quaternion pathRotation = PATHMOVE.localRotation;
+        pathRotation.z = SHIPX * -0.02f;
+        PATHMOVE.localRotation = pathRotation;
     }
 
     public virtual void Main()
