@@ -25,7 +25,7 @@ public class HitGround : MonoBehaviour
         {
             Debug.Log("fuckoff");
             Destroy(gameObject);
-            Instantiate(particle, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
+            Instantiate(particle, transform.position, Quaternion.identity);
         }
     }
 

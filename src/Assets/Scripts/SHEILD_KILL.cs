@@ -10,7 +10,7 @@ public class SHEILD_KILL : MonoBehaviour
 {
     public virtual void OnTriggerEnter(Collider other)
     {
-        if ((other.gameObject.tag == "EnemyProjectile")) Destroy(other.gameObject);
+        if (other.gameObject.tag == "EnemyProjectile") Destroy(other.gameObject);
     }
 
     public virtual void Main()
