@@ -116,7 +116,7 @@ Show("DELAY", $"animator state: {animator.state}");
 Show("Laser", $"beam z scale {beam.transform.localScale.z}, audio playing: {beamAudio.isPlaying}");
 Show("AutoDestroy", $"particle gone: {GameObject.Find("particle(Clone)") == null}");
 
-static void Show(string job, string result) => Console.WriteLine($"[{Time.time:F1} s] {job}: {result}");
+static void Show(string script, string result) => Console.WriteLine($"[{Time.time:F1} s] {script}: {result}");
 
 static GameObject Make(string name, float x, float y, float z)
 {

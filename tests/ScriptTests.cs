@@ -6,11 +6,11 @@ using UnityEngine;
 using Xunit;
 
 // One class: the engine stand-in's scene and clock are shared, so these tests run one at a time.
-public class JobTests
+public class ScriptTests
 {
     readonly StringWriter log = new StringWriter();
 
-    public JobTests()
+    public ScriptTests()
     {
         PlayerLoop.Clear();
         Console.SetOut(log);
